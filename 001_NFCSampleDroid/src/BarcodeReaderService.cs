@@ -1,6 +1,8 @@
 using Android.OS;
 using Plugin.NFC.Sample;
 
+[assembly: Xamarin.Forms.Dependency(typeof(NFCSample.Droid.BarcodeReaderService))]
+
 namespace NFCSample.Droid
 {
 

@@ -76,13 +76,13 @@ namespace NFCSample.Droid
             try
             {
 
-                // Any label type other than QR code is reported as INTERLEAVED2OF5. Exceptions are
+                // Any label type other than QR code is reported as Another. Exceptions are
                 // swallowed, so a failing subscriber cannot abort the loop over the remaining
                 // labels.
                 OnBarcodeRead(new Barcode()
                 {
-                    BarCodeTypeName = data.LabelType?.GetType().Name,
-                    BarcodeType = data.LabelType == ScanDataCollection.LabelType.Qrcode ? Barcode.BarcodeEnum.QRCODE : Barcode.BarcodeEnum.INTERLEAVED2OF5,
+                    BarCodeTypeName = data.LabelType?.ToString(),
+                    BarcodeType = data.LabelType == ScanDataCollection.LabelType.Qrcode ? Barcode.BarcodeEnum.QRCode : Barcode.BarcodeEnum.Another,
                     Code = data.Data
                 });
             }

@@ -1,4 +1,5 @@
 using DevExpress.XamarinForms.Editors;
+using Plugin.NFC.Sample;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -23,10 +24,12 @@ namespace NFCSample
 
         protected override void OnSleep()
         {
+            DependencyService.Get<IBarcodeReaderService>()?.Pause();
         }
 
         protected override void OnResume()
         {
+            DependencyService.Get<IBarcodeReaderService>()?.Resume();
         }
     }
 }
