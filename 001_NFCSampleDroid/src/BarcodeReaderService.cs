@@ -16,7 +16,7 @@ namespace NFCSample.Droid
         {
             BarcodeRead?.Invoke(barcode);
         }
-        public event BarcodeReaDelegate BarcodeRead;
+        public event BarcodeReadDelegate BarcodeRead;
 
         private ZebraTerminal terminal { get; set; }
 

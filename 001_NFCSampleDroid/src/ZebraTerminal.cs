@@ -26,7 +26,7 @@ namespace NFCSample.Droid
         {
             BarcodeRead?.Invoke(barcode);
         }
-        public event BarcodeReaDelegate BarcodeRead;
+        public event BarcodeReadDelegate BarcodeRead;
 
         /// <summary>
         /// Releasing the whole manager also frees every feature it handed out, including the

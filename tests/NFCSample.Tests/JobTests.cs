@@ -82,7 +82,7 @@ namespace NFCSample.Tests
         {
             var page = Start();
             var arrived = new List<string>();
-            BarcodeReaDelegate subscriber = barcode =>
+            BarcodeReadDelegate subscriber = barcode =>
             {
                 arrived.Add(barcode.Code);
                 if (arrived.Count == 1)

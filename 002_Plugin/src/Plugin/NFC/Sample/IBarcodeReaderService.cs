@@ -1,13 +1,13 @@
 namespace Plugin.NFC.Sample
 {
-    public delegate void BarcodeReaDelegate(Barcode barcode);
+    public delegate void BarcodeReadDelegate(Barcode barcode);
 
     /// <summary>
     /// Čtečka čárových kódů terminálu, kterou poskytuje platforma přes DependencyService
     /// </summary>
     public interface IBarcodeReaderService
     {
-        event BarcodeReaDelegate BarcodeRead;
+        event BarcodeReadDelegate BarcodeRead;
 
         void Pause();
 
