@@ -16,11 +16,11 @@ using ScanData = Symbol.XamarinEMDK.Barcode.ScanDataCollection.ScanData;
 namespace NFCSample.Tests
 {
     /// <summary>
-    /// The jobs through MainActivity as the host starts it. They share the process's static state
-    /// (DependencyService, Build.Manufacturer, the device's scanner), so they run one at a time in
-    /// this one class.
+    /// Tests of the app through MainActivity as the host starts it. They share the process's static
+    /// state (DependencyService, Build.Manufacturer, the device's scanner), so they run one at a time
+    /// in this one class.
     /// </summary>
-    public class JobTests
+    public class AppTests
     {
         private readonly Instrumentation instrumentation = new Instrumentation();
         private readonly MainActivity activity = new MainActivity();
